@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public partial class LevelEndTrigger : MonoBehaviour {
+// Use this for initialization
+	void Start () {
+	    player = GameObject.FindWithTag("Player");
+	}
+	
+
+	void OnTriggerEnter2D(Collider2D other)
+	{
+		if (other.gameObject == player) {
+            // Reloads scene2 when the player reaches the end.
+            Application.LoadLevel ("scene2"); 
+		}
+	}
+}
