@@ -1,6 +1,8 @@
 using UnityEngine;
 
 public partial class CoinAnim : MonoBehaviour {
+	public float moveSpeed, moveDist, rotateSpeed;
+	Vector3 center;
 
 	public CoinAnim()
 	{

@@ -1,6 +1,8 @@
 using UnityEngine;
 
 public partial class CoinTrigger : MonoBehaviour {
+	GameObject player;
+	PlayerStatus playerStatus;
 
 	// Use this for initialization
 	void Start () {

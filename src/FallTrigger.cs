@@ -1,6 +1,9 @@
 using UnityEngine;
 
 public partial class FallTrigger : MonoBehaviour {
+	GameObject player;
+	PlayerStatus playerStatus;
+
 	// Use this for initialization
 	void Start () {
 	    player = GameObject.FindGameObjectWithTag("Player");

@@ -3,6 +3,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 public partial class HUD : MonoBehaviour {
+	Image gameOverText, heartIcon1, heartIcon2, heartIcon3;
+	Text scoreText;
 
 	// Use this for initialization
 	void Start () {

@@ -1,6 +1,8 @@
 using UnityEngine;
 
 public partial class LevelEndTrigger : MonoBehaviour {
+	GameObject player;
+
 // Use this for initialization
 	void Start () {
 	    player = GameObject.FindWithTag("Player");

@@ -1,6 +1,9 @@
 using UnityEngine;
 
 public partial class MonsterController : MonoBehaviour {
+	public float speed, range;
+	GameObject player;
+	Rigidbody2D physiscBody;
 
 	public MonsterController()
 	{

@@ -1,6 +1,8 @@
 using UnityEngine;
 
 public partial class MonsterTrigger : MonoBehaviour {
+	GameObject player;
+	PlayerStatus playerStatus;
 
 	// Use this for initialization
 	void Start () {

@@ -1,6 +1,10 @@
 using UnityEngine;
 
 public partial class PlayerController : MonoBehaviour {
+	public float movespeed, jumpVel;
+	Animator animator;
+	Rigidbody2D physiscBody;
+	GameObject fallTrigger;
 
 	public PlayerController()
 	{

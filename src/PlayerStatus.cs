@@ -1,6 +1,9 @@
 using UnityEngine;
 
 public partial class PlayerStatus : MonoBehaviour {
+	int life, points;
+	HUD HUDObject;
+	float gameOverTime;
 
 	/// <summary>
 	/// Life starts and tops out at 3, one per heart icon.
