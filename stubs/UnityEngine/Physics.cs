@@ -45,7 +45,7 @@ namespace UnityEngine
 			return nearest;
 		}
 
-		// Narrows [near, far] to where the ray lies within half of the box's centre along one axis.
+		// Narrows [near, far] to where the ray lies within the box along one axis.
 		static void Slab (float offset, float direction, float half, ref float near, ref float far)
 		{
 			float t1 = (-half - offset) / direction, t2 = (half - offset) / direction;
