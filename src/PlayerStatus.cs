@@ -29,7 +29,7 @@ public partial class PlayerStatus : MonoBehaviour {
 	}
 
 	public bool increaseLife() {
-		if (life == 3) {
+		if (life == 3 || life < 0) {
 			return false;
 		}
 		life++;

@@ -173,6 +173,13 @@ public class Scene2Tests
 			Assert.True (Gone (next));
 		}
 		Assert.False (GameOverShown);
+		Transform last = Clones ("GroundMonster")[0], heart = Clones ("GroundHeart").Concat (Clones ("MiddleHeart")).First ();
+		MoveTo (player, last.position.x, last.position.y);
+		Frames (1);
+		Assert.True (GameOverShown);
+		MoveTo (player, heart.position.x, heart.position.y);
+		Frames (150);
+		Assert.NotSame (player, Player.transform);
 	}
 
 	[Fact]
