@@ -3,7 +3,7 @@ using UnityEngine;
 public partial class MonsterController : MonoBehaviour {
 	public float speed, range;
 	GameObject player;
-	Rigidbody2D physiscBody;
+	Rigidbody2D physicsBody;
 
 	public MonsterController()
 	{
@@ -14,7 +14,7 @@ public partial class MonsterController : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		player = GameObject.FindGameObjectWithTag("Player");
-		physiscBody = GetComponent<Rigidbody2D>();
+		physicsBody = GetComponent<Rigidbody2D>();
 	}
 	
 	void FixedUpdate() {
@@ -25,13 +25,13 @@ public partial class MonsterController : MonoBehaviour {
 		float distToPlayer = vecToPlayer.magnitude;
 		// Monsters only chase within 20 units of the player, measured in all axes.
 		if (distToPlayer < range) {
-			Vector3 maxVel = physiscBody.velocity;
+			Vector3 maxVel = physicsBody.velocity;
 			// Only the sign of x is used, so the push is the same size at any distance.
 			vecToPlayer = new Vector3(Mathf.Sign(vecToPlayer.x)*speed, 0, 0);
 		    // Speed is added to current velocity each physics step, so it keeps building while in
 		    // range.
 		    Vector3 newVel = maxVel + vecToPlayer;
-		    physiscBody.velocity = newVel;
+		    physicsBody.velocity = newVel;
 		}
 	}
 }

@@ -3,7 +3,7 @@ using UnityEngine;
 public partial class PlayerController : MonoBehaviour {
 	public float movespeed, jumpVel;
 	Animator animator;
-	Rigidbody2D physiscBody;
+	Rigidbody2D physicsBody;
 	GameObject fallTrigger;
 
 	public PlayerController()
@@ -15,7 +15,7 @@ public partial class PlayerController : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		animator = GetComponent<Animator> ();
-		physiscBody = GetComponent<Rigidbody2D> ();
+		physicsBody = GetComponent<Rigidbody2D> ();
 		fallTrigger = GameObject.Find ("FallTrigger");
     }
 	
@@ -63,10 +63,10 @@ public partial class PlayerController : MonoBehaviour {
 			animator.SetInteger("PlayerAnimState", 0);
 		}
 		
-		Vector3 maxVel = physiscBody.velocity;
+		Vector3 maxVel = physicsBody.velocity;
 		// Input is added to existing velocity, not set, so gravity and momentum carry over.
 		Vector3 finalVel = maxVel + newVel;
-		physiscBody.velocity = finalVel;
+		physicsBody.velocity = finalVel;
 
 		Vector3 scale = transform.localScale;
 		// Flip sprite by sign of scale; with no input it turns back to face right.
