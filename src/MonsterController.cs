@@ -25,12 +25,12 @@ public partial class MonsterController : MonoBehaviour {
 		float distToPlayer = vecToPlayer.magnitude;
 		// Monsters only chase within 20 units of the player, measured in all axes.
 		if (distToPlayer < range) {
-			Vector3 maxVel = physicsBody.velocity;
+			Vector3 oldVel = physicsBody.velocity;
 			// Only the sign of x is used, so the push is the same size at any distance.
 			vecToPlayer = new Vector3(Mathf.Sign(vecToPlayer.x)*speed, 0, 0);
 		    // Speed is added to current velocity each physics step, so it keeps building while in
 		    // range.
-		    Vector3 newVel = maxVel + vecToPlayer;
+		    Vector3 newVel = oldVel + vecToPlayer;
 		    physicsBody.velocity = newVel;
 		}
 	}

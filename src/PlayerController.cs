@@ -63,9 +63,9 @@ public partial class PlayerController : MonoBehaviour {
 			animator.SetInteger("PlayerAnimState", 0);
 		}
 		
-		Vector3 maxVel = physicsBody.velocity;
+		Vector3 oldVel = physicsBody.velocity;
 		// Input is added to existing velocity, not set, so gravity and momentum carry over.
-		Vector3 finalVel = maxVel + newVel;
+		Vector3 finalVel = oldVel + newVel;
 		physicsBody.velocity = finalVel;
 
 		Vector3 scale = transform.localScale;
