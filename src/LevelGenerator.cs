@@ -12,7 +12,7 @@ public partial class LevelGenerator : MonoBehaviour {
 		// Chance 5/6 for a ground tile at each step.
 		float level1Chance = 1.0f - (1.0f/6.0f);
 		float level2Chance = 0.5f;
-		float monsterChance = 0.5f;
+		float level3Chance = 0.5f;
 		float coinChance = 1.0f/3.0f;
 		float heartChance = 1.0f/10.0f;
 		float enemyChance = 1.0f/4.0f;
@@ -90,7 +90,7 @@ public partial class LevelGenerator : MonoBehaviour {
 			// The middle platform needs ground below it at the same step.
 			if (addedLevel1) {
 				shouldAddLevel = Random.value;
-				if (shouldAddLevel < monsterChance) {
+				if (shouldAddLevel < level2Chance) {
 					Transform item = Instantiate(level1Prefab) as Transform;
 					item.Translate(pos);
 					addedLevel2 = true;
@@ -137,7 +137,7 @@ public partial class LevelGenerator : MonoBehaviour {
 			// 1/2 × 1/2 of steps.
 			if (addedLevel2) {
 				shouldAddLevel = Random.value;
-				if (shouldAddLevel < level2Chance) {
+				if (shouldAddLevel < level3Chance) {
 					Transform level3 = Instantiate(level2Prefab) as Transform;
 					level3.Translate(pos);
                     addedLevel3 = true;
